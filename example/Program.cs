@@ -82,7 +82,48 @@ public static class Scenes {
 		if (scene == "Loading") {
 			GameObject star = Make ("star", null);
 			Make ("Loading", null).AddComponent<Loading> ().star = star;
+		} else if (scene == "Title" || scene == "Menu") {
+			GameObject root = Root ();
+			foreach (string lang in new[] { "EN", "JA" }) {
+				GameObject ui = Make (lang, root, false);
+				Label ("title", ui, lang == "EN" ? "Fireworks" : "花火");
+				if (scene == "Title") Make ("circle", Make ("moreApps", ui));
+			}
+			GameObject controller = Make ("TitleController", null);
+			if (scene == "Title") {
+				Make ("PleaseListener", null).AddComponent<PleaseListener> ();
+			} else {
+				string[] settings = { "Fireworks", "Launch by button", "Big firework", "Sound" };
+				string[][] values = { new[] { "100", "200", "300" }, new[] { "on", "off" }, new[] { "on", "off" }, new[] { "on", "off" } };
+				for (int i = 0; i < 4; i++) {
+					GameObject btn = Make ("Btn" + (i + 1), null);
+					for (int v = 0; v < values[i].Length; v++) Label ("Value" + (v + 1), btn, settings[i] + ": " + values[i][v]);
+				}
+				Fade (root, controller, "go2");
+			}
+			controller.AddComponent<TitleController> ();
 		}
+	}
+
+	// UI Root, 640 high, with the bottom widget that the scripts lift above the ad banner.
+	static GameObject Root () {
+		GameObject root = Make ("UI Root", null);
+		root.AddComponent<UIRoot> ().manualHeight = 640;
+		Make ("Bottom", root).AddComponent<UIWidget> ();
+		return root;
+	}
+
+	// The inactive fade that calls back when it has run.
+	static void Fade (GameObject root, GameObject receiver, string method) {
+		TweenAlpha fade = Make ("FadeOut", root, false).AddComponent<TweenAlpha> ();
+		fade.eventReceiver = receiver;
+		fade.callWhenFinished = method;
+	}
+
+	static GameObject Label (string name, GameObject parent, string text, bool active = true) {
+		GameObject g = Make (name, parent, active);
+		g.AddComponent<UILabel> ().text = text;
+		return g;
 	}
 
 	static GameObject Make (string name, GameObject parent, bool active = true) {

@@ -11,10 +11,16 @@ static class Play {
 		PlayerPrefs.DeleteAll ();
 		foreach (var p in prefs) {
 			if (p.value is int) PlayerPrefs.SetInt (p.key, (int)p.value);
-			else PlayerPrefs.SetString (p.key, (string)p.value);
+			else if (p.value != null) PlayerPrefs.SetString (p.key, (string)p.value);
 		}
 		AndroidPlugin.calls.Clear ();
+		Application.systemLanguage = SystemLanguage.English;
 		Program.Begin ();
+	}
+
+	// The one child of BtnN, or of another object, that is active.
+	public static string Shown (string parent) {
+		return Assert.Single (GameObject.Find (parent).transform.children.FindAll (c => c.gameObject.activeSelf)).gameObject.name;
 	}
 
 	public static string Ago (double seconds) {
