@@ -102,6 +102,48 @@ public static class Scenes {
 				Fade (root, controller, "go2");
 			}
 			controller.AddComponent<TitleController> ();
+		} else if (scene == "Main") {
+			GameObject root = Root ();
+			Label ("CountLabel", root, "");
+			GameObject cameraBtn = Make ("btnCamera", root);
+			cameraBtn.AddComponent<UISprite> ().spriteName = "btn_plus";
+			cameraBtn.AddComponent<UIButton> ();
+			GameObject last = Make ("LastBtns", root);
+			last.transform.localPosition = new Vector3 (0, -200, 0);
+			GameObject sprite = Make ("Sprite", last);
+			Label ("Label_J", sprite, "大きな花火", false);
+			Label ("Label_E", sprite, "Big firework", false);
+			GameObject hanabiBtns = Make ("Hanabi_Btns", root);
+			string[] ja = { "赤", "青", "緑", "金" }, en = { "Red", "Blue", "Green", "Gold" };
+			IrohaBtn[] btns = new IrohaBtn[4];
+			GameObject[] hanabis = new GameObject[4];
+			for (int i = 0; i < 4; i++) {
+				GameObject iroha = Make ("Iroha" + i, hanabiBtns);
+				iroha.AddComponent<UISprite> ();
+				iroha.AddComponent<UIButton> ();
+				Label ("Label", iroha, "");
+				btns[i] = iroha.AddComponent<IrohaBtn> ();
+				btns[i].btnIndex = i;
+				btns[i].btnLabel = ja[i];
+				btns[i].btnLabelE = en[i];
+				hanabis[i] = Make ("Hanabi" + i, null);
+				hanabis[i].AddComponent<ParticleSystem> ();
+			}
+			GameObject controller = Make ("MainController", null);
+			Fade (root, controller, "end2");
+			GameObject mainCamera = Make ("Main Camera", null);
+			mainCamera.transform.position = new Vector3 (0, 100, -200);
+			mainCamera.AddComponent<Camera> ();
+			GameObject other = Make ("AntherCamera", null);
+			other.transform.position = new Vector3 (50, 60, -100);
+			other.AddComponent<Camera> ().enabled = false;
+			GameObject lastHanabi = Make ("LastHanabi", null);
+			lastHanabi.AddComponent<ParticleSystem> ();
+			controller.AddComponent<SEController> ();
+			MainController main = controller.AddComponent<MainController> ();
+			main.hanabis = hanabis;
+			main.btns = btns;
+			main.lastHanabi = lastHanabi;
 		}
 	}
 

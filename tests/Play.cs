@@ -15,6 +15,9 @@ static class Play {
 		}
 		AndroidPlugin.calls.Clear ();
 		Application.systemLanguage = SystemLanguage.English;
+		Screen.width = 720;
+		Screen.height = 1280;
+		Screen.dpi = 320;
 		Program.Begin ();
 	}
 
