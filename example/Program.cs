@@ -22,8 +22,9 @@ public static class Program {
 	}
 
 	public static string Run (string line) {
+		line = line.Trim ();
 		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
-		int at = line.Trim ().LastIndexOf (' ');
+		int at = line.LastIndexOf (' ');
 		float a = 0, b = 0;
 		bool numbers = w.Length > 1 && Number (w[1], out a) && (w.Length == 2 || Number (w[2], out b));
 		if (w.Length == 2 && w[0] == "wait" && numbers) {
@@ -33,12 +34,12 @@ public static class Program {
 			UICamera.fallThrough?.SendMessage ("OnPress", true);
 			UICamera.fallThrough?.SendMessage ("OnPress", false);
 			Player.Frame ();
-		} else if (line.Trim () == "back") {
+		} else if (line == "back") {
 			Input.keyDown = KeyCode.Escape;
 			Player.Frame ();
 			Input.keyDown = KeyCode.None;
-		} else if (at > 0 && GameObject.Find (line.Trim ().Substring (0, at)) != null) {
-			GameObject.Find (line.Trim ().Substring (0, at)).SendMessage (line.Trim ().Substring (at + 1));
+		} else if (at > 0 && GameObject.Find (line.Substring (0, at)) != null) {
+			GameObject.Find (line.Substring (0, at)).SendMessage (line.Substring (at + 1));
 			Player.Frame ();
 		} else {
 			return "commands: wait SECONDS | tap X Y | back | OBJECT METHOD\n";
