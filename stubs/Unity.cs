@@ -116,8 +116,7 @@ namespace UnityEngine {
 
 		public static void Frame () {
 			if (next != null) {
-				foreach (GameObject g in GameObject.all.Where (g => g.activeInHierarchy).ToArray ())
-					foreach (Component c in g.components) c.Call ("OnDisable");
+				foreach (GameObject g in GameObject.all.Where (g => g.transform.parent == null).ToArray ()) Each (g, false);
 				GameObject.all.Clear ();
 				waits.Clear ();
 				Application.loadedLevelName = next;
