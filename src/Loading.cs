@@ -9,7 +9,7 @@ public class Loading : MonoBehaviour {
 	void Start(){
 		int howManyGames = PlayerPrefs.GetInt (Define.prefKeyHowManyGames, 0); //アプリ起動回数
 		// Ads are considered only from the third recorded launch on.
-		if (howManyGames >= 3) {
+		if (howManyGames >= Define.dispAdCount) {
 			string lastInterstitialDate = PlayerPrefs.GetString (Define.prefKeyLastInterstitialDate, string.Empty); //最後に広告を呼んだ時刻
 			UnityEngine.Debug.Log ("lastInterstitialDate:" + lastInterstitialDate);
 

@@ -65,12 +65,12 @@ public class TitleController : MonoBehaviour {
 			int numberOfGames = PlayerPrefs.GetInt ("prefKeyHowManyGames", 0);
 			
 			// The first prompt comes on the second counted game and records when it was shown.
-			if (numberOfGames == 2) {
+			if (numberOfGames == Define.dispRatingCount) {
 				PlayerPrefs.SetString("prefKeyLastPleaseDate",DateTime.UtcNow.ToString(Define.dateFormat));
 				PlayerPrefs.Save();
 				MyDebug.Log("KickPleaseDialog");
 				MyUtility.KickPleaseDialog();
-			} else if (numberOfGames > 2) {
+			} else if (numberOfGames > Define.dispRatingCount) {
 				// If the stored date fails to parse, start stays DateTime.MinValue, so the elapsed
 				// time is huge and the prompt shows.
 				string dt = PlayerPrefs.GetString ("prefKeyLastPleaseDate", null);
