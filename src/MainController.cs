@@ -45,9 +45,9 @@ public class MainController : MonoBehaviour {
 		
 		// Counted per entry into this scene; the title scene reads it to decide when to ask for a
 		// rating.
-		int numberOfGames = PlayerPrefs.GetInt ("prefKeyHowManyGames", 0);
+		int numberOfGames = PlayerPrefs.GetInt (Define.prefKeyHowManyGames, 0);
 		numberOfGames = numberOfGames + 1;
-		PlayerPrefs.SetInt ("prefKeyHowManyGames", numberOfGames);
+		PlayerPrefs.SetInt (Define.prefKeyHowManyGames, numberOfGames);
 		PlayerPrefs.Save ();
 
 		if (MyUtility.isJP ()) {
@@ -73,15 +73,15 @@ public class MainController : MonoBehaviour {
 		
 		currentCamera = Camera.main;
 		
-		int numberOfFireworks = PlayerPrefs.GetInt ("prefKeyNumberOfFireworks", 1);
+		int numberOfFireworks = PlayerPrefs.GetInt (Define.prefKeyNumberOfFireworks, 1);
 		// Setting values 1 to 3 give 100, 200 or 300 launches.
 		count = numberOfFireworks * 100;
 		GameObject.Find ("CountLabel").GetComponent<UILabel> ().text = count.ToString ();
 		
-		launchUsingButton = PlayerPrefs.GetInt ("prefKeyLaunchUsingButton", 1) == 1;
+		launchUsingButton = PlayerPrefs.GetInt (Define.prefKeyLaunchUsingButton, 1) == 1;
 
 		// se
-		if (PlayerPrefs.GetInt ("prefKeySE", 1) == 2) {
+		if (PlayerPrefs.GetInt (Define.prefKeySE, 1) == 2) {
 			// SendMessage needs a receiver on this same object, or Unity logs an error.
 			this.gameObject.SendMessage ("Mute");
 		} else {
@@ -225,7 +225,7 @@ public class MainController : MonoBehaviour {
 		if (count == 0) {
 			iTween.MoveTo (GameObject.Find ("Hanabi_Btns"), iTween.Hash ("y", -200.0f, "time", 1.0f, "isLocal", true));
 			// Setting 1 offers the big firework; any other value fades out after 5 seconds.
-			if (PlayerPrefs.GetInt ("prefKeyBigFirework", 1) == 1) {
+			if (PlayerPrefs.GetInt (Define.prefKeyBigFirework, 1) == 1) {
 				iTween.MoveTo (GameObject.Find ("LastBtns"), iTween.Hash ("y", 0.0f, "time", 1.0f, "delay", 1.0f, "isLocal", true));
 			} else {
 				Invoke ("end", 5.0f);

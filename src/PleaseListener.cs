@@ -18,7 +18,7 @@ public class PleaseListener : MonoBehaviour {
 	public void PleaseNow() {
 		MyDebug.Log("PleaseNow");
 		// Once set, the title screen never shows the rating prompt again.
-		PlayerPrefs.SetInt ("prefKeyPleaseNever", 1);
+		PlayerPrefs.SetInt (Define.prefKeyPleaseNever, 1);
 		PlayerPrefs.Save ();
 	}
 	
@@ -29,7 +29,7 @@ public class PleaseListener : MonoBehaviour {
 	
 	public void PleaseNever() {
 		MyDebug.Log("PleaseNever");
-		PlayerPrefs.SetInt ("prefKeyPleaseNever", 1);
+		PlayerPrefs.SetInt (Define.prefKeyPleaseNever, 1);
 		PlayerPrefs.Save ();
 	}
 }

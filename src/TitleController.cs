@@ -41,44 +41,44 @@ public class TitleController : MonoBehaviour {
 		
 		if (Application.loadedLevelName == "Menu") {
 			int value;
-			value = PlayerPrefs.GetInt ("prefKeyNumberOfFireworks", 1);
+			value = PlayerPrefs.GetInt (Define.prefKeyNumberOfFireworks, 1);
 			// Shows exactly one child per setting, Value1 to ValueN, matching the stored number.
 			for (int index = 1; index <= 3; index++) {
 				NGUITools.SetActive (GameObject.Find ("Btn1").transform.Find ("Value" + index).gameObject, value == index);
 			}
-			value = PlayerPrefs.GetInt ("prefKeyLaunchUsingButton", 1);
+			value = PlayerPrefs.GetInt (Define.prefKeyLaunchUsingButton, 1);
 			for (int index = 1; index <= 2; index++) {
 				NGUITools.SetActive (GameObject.Find ("Btn2").transform.Find ("Value" + index).gameObject, value == index);
 			}
-			value = PlayerPrefs.GetInt ("prefKeyBigFirework", 1);
+			value = PlayerPrefs.GetInt (Define.prefKeyBigFirework, 1);
 			for (int index = 1; index <= 2; index++) {
 				NGUITools.SetActive (GameObject.Find ("Btn3").transform.Find ("Value" + index).gameObject, value == index);
 			}
-			value = PlayerPrefs.GetInt ("prefKeySE", 1);
+			value = PlayerPrefs.GetInt (Define.prefKeySE, 1);
 			for (int index = 1; index <= 2; index++) {
 				NGUITools.SetActive (GameObject.Find ("Btn4").transform.Find ("Value" + index).gameObject, value == index);
 			}
 		}
 		
-		if (Application.loadedLevelName == "Title" && PlayerPrefs.GetInt ("prefKeyPleaseNever", 0) == 0) {
+		if (Application.loadedLevelName == "Title" && PlayerPrefs.GetInt (Define.prefKeyPleaseNever, 0) == 0) {
 			
-			int numberOfGames = PlayerPrefs.GetInt ("prefKeyHowManyGames", 0);
+			int numberOfGames = PlayerPrefs.GetInt (Define.prefKeyHowManyGames, 0);
 			
 			// The first prompt comes on the second counted game and records when it was shown.
 			if (numberOfGames == Define.dispRatingCount) {
-				PlayerPrefs.SetString("prefKeyLastPleaseDate",DateTime.UtcNow.ToString(Define.dateFormat));
+				PlayerPrefs.SetString(Define.prefKeyLastPleaseDate,DateTime.UtcNow.ToString(Define.dateFormat));
 				PlayerPrefs.Save();
 				MyDebug.Log("KickPleaseDialog");
 				MyUtility.KickPleaseDialog();
 			} else if (numberOfGames > Define.dispRatingCount) {
 				// If the stored date fails to parse, start stays DateTime.MinValue, so the elapsed
 				// time is huge and the prompt shows.
-				string dt = PlayerPrefs.GetString ("prefKeyLastPleaseDate", null);
+				string dt = PlayerPrefs.GetString (Define.prefKeyLastPleaseDate, null);
 				DateTime start;
 				System.DateTime.TryParseExact(dt, Define.dateFormat, null, DateTimeStyles.None, out start);
 				// The interval is in minutes; with 1440 the prompt returns at most once a day.
 				if (dt == null || (DateTime.UtcNow - start).TotalMinutes >= MyUtility.getPleaseRateInterval ()) {
-					PlayerPrefs.SetString("prefKeyLastPleaseDate",DateTime.UtcNow.ToString(Define.dateFormat));
+					PlayerPrefs.SetString(Define.prefKeyLastPleaseDate,DateTime.UtcNow.ToString(Define.dateFormat));
 					PlayerPrefs.Save();
 					MyDebug.Log("KickPleaseDialog");
 					MyUtility.KickPleaseDialog();
@@ -118,7 +118,7 @@ public class TitleController : MonoBehaviour {
 	
 	public void menuBtn1(){
 		int value;
-		value = PlayerPrefs.GetInt ("prefKeyNumberOfFireworks", 1);
+		value = PlayerPrefs.GetInt (Define.prefKeyNumberOfFireworks, 1);
 		
 		// Cycles 1, 2, 3, 1; a stored value out of range still falls back to 1.
 		value ++;
@@ -128,13 +128,13 @@ public class TitleController : MonoBehaviour {
 		for (int index = 1; index <= 3; index++) {
 			NGUITools.SetActive (GameObject.Find ("Btn1").transform.Find ("Value" + index).gameObject, value == index);
 		}
-		PlayerPrefs.SetInt ("prefKeyNumberOfFireworks", value);
+		PlayerPrefs.SetInt (Define.prefKeyNumberOfFireworks, value);
 		PlayerPrefs.Save ();
 	}
 	
 	public void menuBtn2(){
 		int value;
-		value = PlayerPrefs.GetInt ("prefKeyLaunchUsingButton", 1);
+		value = PlayerPrefs.GetInt (Define.prefKeyLaunchUsingButton, 1);
 		value ++;
 		if (value > 2) {
 			value = 1;
@@ -142,13 +142,13 @@ public class TitleController : MonoBehaviour {
 		for (int index = 1; index <= 2; index++) {
 			NGUITools.SetActive (GameObject.Find ("Btn2").transform.Find ("Value" + index).gameObject, value == index);
 		}
-		PlayerPrefs.SetInt ("prefKeyLaunchUsingButton", value);
+		PlayerPrefs.SetInt (Define.prefKeyLaunchUsingButton, value);
 		PlayerPrefs.Save ();
 	}
 	
 	public void menuBtn3(){
 		int value;
-		value = PlayerPrefs.GetInt ("prefKeyBigFirework", 1);
+		value = PlayerPrefs.GetInt (Define.prefKeyBigFirework, 1);
 		value ++;
 		if (value > 2) {
 			value = 1;
@@ -156,14 +156,14 @@ public class TitleController : MonoBehaviour {
 		for (int index = 1; index <= 2; index++) {
 			NGUITools.SetActive (GameObject.Find ("Btn3").transform.Find ("Value" + index).gameObject, value == index);
 		}
-		PlayerPrefs.SetInt ("prefKeyBigFirework", value);
+		PlayerPrefs.SetInt (Define.prefKeyBigFirework, value);
 		PlayerPrefs.Save ();
 	}
 	
 	public void menuBtn4(){
 		int value;
 		// 1 is sound on and 2 is muted, as read by MainController.Start.
-		value = PlayerPrefs.GetInt ("prefKeySE", 1);
+		value = PlayerPrefs.GetInt (Define.prefKeySE, 1);
 		value ++;
 		if (value > 2) {
 			value = 1;
@@ -171,7 +171,7 @@ public class TitleController : MonoBehaviour {
 		for (int index = 1; index <= 2; index++) {
 			NGUITools.SetActive (GameObject.Find ("Btn4").transform.Find ("Value" + index).gameObject, value == index);
 		}
-		PlayerPrefs.SetInt ("prefKeySE", value);
+		PlayerPrefs.SetInt (Define.prefKeySE, value);
 		PlayerPrefs.Save ();
 	}
 }
