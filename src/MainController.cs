@@ -204,8 +204,8 @@ public class MainController : MonoBehaviour {
 	}
 	
 	public void setHanabiBtnsColor(){
-		foreach (IrohaBtn ah in btns) {
-			ah.setBtnColor(currentIndex);
+		foreach (IrohaBtn btn in btns) {
+			btn.setBtnColor(currentIndex);
 		}
 	}
 	
