@@ -97,18 +97,18 @@ public class MainController : MonoBehaviour {
 	{
 		if( count > 0 && isDown) {
 			
-			float random_x_dir = Random.Range( - 20.0f, 20.0f );
+			float randomZ = Random.Range( - 20.0f, 20.0f );
 			float z = 200.0f;
 
 			if( antherCamera )
 			{
 				// Depth from the camera, 100 or 200 plus the random offset, so bursts vary in
 				// distance within plus or minus 20.
-				z = 100.0f + random_x_dir;
+				z = 100.0f + randomZ;
 			}
 			else
 			{
-				z = 200.0f + random_x_dir;
+				z = 200.0f + randomZ;
 			}
 			
 			Vector3 tapPosition = currentCamera.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, z));
@@ -119,12 +119,12 @@ public class MainController : MonoBehaviour {
 				if( antherCamera )
 				{
 					hanabis[currentIndex].transform.position = new Vector3(tapPosition.x,
-					                                                       tapPosition.y - 20.0f, random_x_dir);
+					                                                       tapPosition.y - 20.0f, randomZ);
 				}
 				else
 				{
 					hanabis[currentIndex].transform.position = new Vector3(tapPosition.x,
-					                                                       tapPosition.y, random_x_dir);
+					                                                       tapPosition.y, randomZ);
 				}
 				
 				// One particle per launch; the particle system is expected to spawn the rest of
@@ -153,20 +153,20 @@ public class MainController : MonoBehaviour {
 		
 		if (launchUsingButton && hanabis [currentIndex] != null) {
 
-			float random_x_dir = Random.Range( - 20.0f, 20.0f );
+			float randomZ = Random.Range( - 20.0f, 20.0f );
 			
 			if( antherCamera )
 			{
 				hanabis [currentIndex].transform.position = new Vector3 (
 					Random.Range (-25.0f, 25.0f),
-					10.0f, random_x_dir);
+					10.0f, randomZ);
 			}
 			else
 			{
 				// The wider side view gets twice the horizontal spread of the alternate camera.
 				hanabis [currentIndex].transform.position = new Vector3 (
 					Random.Range (-50.0f, 50.0f),
-					10.0f, random_x_dir);
+					10.0f, randomZ);
 			}
 			
 			hanabis [currentIndex].GetComponent<ParticleSystem>().Emit(1);
