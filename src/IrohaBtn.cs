@@ -10,8 +10,7 @@ public class IrohaBtn : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		bool isJp = MyUtility.isJP ();
-		if (isJp) {
+		if (MyUtility.isJP ()) {
 			// This requires a child named "Label" with a UILabel.
 			transform.FindChild ("Label").GetComponent<UILabel> ().text = btnLabel;
 		} else {
