@@ -11,7 +11,7 @@ public class MyUtility {
 
 	// 7 inches or more on the diagonal is a tablet
 	public static bool IsTablet () {
-		double inches = Math.Sqrt ((double)Screen.width * Screen.width + (double)Screen.height * Screen.height) / Screen.dpi;
+		double inches = Math.Sqrt (Screen.width * Screen.width + Screen.height * Screen.height) / Screen.dpi;
 		return inches >= 7;
 	}
 
