@@ -36,7 +36,7 @@ public class MainController : MonoBehaviour {
 		int myHeight = GameObject.Find ("UI Root").GetComponent<UIRoot>().manualHeight;
 		if (MyUtility.IsTablet ()) {
 			// Raises the bottom anchor by a fixed banner height scaled into NGUI units; with
-			// manualHeight 640, Screen.height 1280 and scale 1, 65 becomes 32.5 and is cast to 32.
+			// manualHeight 640, Screen.height 1280 and scale 1, 110 becomes 55.
 			adsAdjVal = 110 * MyUtility.ScreenScale () * myHeight / Screen.height;
 		} else {
 			adsAdjVal = 65 * MyUtility.ScreenScale () * myHeight / Screen.height;
