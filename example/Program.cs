@@ -25,6 +25,7 @@ public static class Program {
 		line = line.Trim ();
 		string[] w = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		int at = line.LastIndexOf (' ');
+		GameObject target = at > 0 ? GameObject.Find (line.Substring (0, at)) : null;
 		float a = 0, b = 0;
 		bool numbers = w.Length > 1 && Number (w[1], out a) && (w.Length == 2 || Number (w[2], out b));
 		if (w.Length == 2 && w[0] == "wait" && numbers) {
@@ -38,8 +39,8 @@ public static class Program {
 			Input.keyDown = KeyCode.Escape;
 			Player.Frame ();
 			Input.keyDown = KeyCode.None;
-		} else if (at > 0 && GameObject.Find (line.Substring (0, at)) != null) {
-			GameObject.Find (line.Substring (0, at)).SendMessage (line.Substring (at + 1));
+		} else if (target != null) {
+			target.SendMessage (line.Substring (at + 1));
 			Player.Frame ();
 		} else {
 			return "commands: wait SECONDS | tap X Y | back | OBJECT METHOD\n";
